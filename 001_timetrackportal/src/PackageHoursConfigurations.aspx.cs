@@ -32,6 +32,20 @@ namespace time.track.portal {
         private const string VacationsReasonId = "00000000-0000-0000-0000-000000000000";
         
         /// <summary>
+        /// The rounding-block rows bound to ASPxComboBoxRoundMinutes.
+        /// </summary>
+        private DataTable dtRoundMinutes;
+        
+        /// <summary>
+        /// The reasons configurations from the last LoadGrid, kept in the session so that postbacks
+        /// rebind the grid and the reasons buttons read the same rows.
+        /// </summary>
+        private DataTable dtHoursPackageReasonsConfigurations {
+            get { return (DataTable)Session["dtHoursPackageReasonsConfigurations"]; }
+            set { Session["dtHoursPackageReasonsConfigurations"] = value; }
+        }
+        
+        /// <summary>
         /// lblAccountType control.
         /// </summary>
         /// <remarks>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
@@ -22,8 +23,9 @@ namespace DataLayer {
 
     static DbMethods() {
       // Configured from the host's log4net section; without one, what is logged goes to the console.
-      XmlConfigurator.Configure();
-      if (!LogManager.GetRepository().Configured) {
+      if (ConfigurationManager.GetSection("log4net") != null) {
+        XmlConfigurator.Configure();
+      } else {
         BasicConfigurator.Configure();
       }
     }
