@@ -39,6 +39,16 @@ namespace TimeTrack.Tests {
     }
 
     [Fact]
+    public void LoginChecksTheUsersTableAndReadsTheUsersFunctions() {
+      TestDb.Create();
+      TestDb.Execute("INSERT INTO Users (idUsers, name, username, password) VALUES ('u2', 'Clerk', 'clerk', 'secret')");
+      DbMethods db = new DbMethods();
+      Assert.Null(db.GetUserId("admin", "wrong"));
+      Assert.Contains("6ed1555a-481d-41e7-aee1-a5eea3c4b336", db.GetUserFunctions(db.GetUserId("admin", "admin")));
+      Assert.Empty(db.GetUserFunctions(db.GetUserId("clerk", "secret")));
+    }
+
+    [Fact]
     public void ExecuteQueriesReturnsNegativeOnFailure() {
       TestDb.Create();
       Assert.True(new DbMethods().ExecuteQueries("UPDATE NoSuchTable SET a = 1", false) < 0);
