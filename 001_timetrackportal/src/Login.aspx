@@ -1,7 +1,7 @@
 <%@ Page Language="C#" Inherits="time.track.portal.Login" %>
 <!DOCTYPE html>
 <html>
-<head><title>TimeTrack</title><style>body { font-family: sans-serif; margin: 2em; } td { padding: 4px; }</style></head>
+<head><meta charset="utf-8" /><title>TimeTrack</title><style>body { font-family: sans-serif; margin: 2em; } td { padding: 4px; }</style></head>
 <body>
   <form id="form1" runat="server">
     <h2><asp:Literal runat="server" Text="<%$ Resources:Portal, Login %>" /></h2>
