@@ -22,7 +22,7 @@ namespace time.track.logic {
   /// </summary>
   public class Version {
     /// <summary>
-    /// Version number and edition, with "_" between the words of the edition.
+    /// The installed version's name, whose words may be joined by "_".
     /// </summary>
     public string AppVersionName { get; set; } = typeof(Version).Assembly.GetName().Version.ToString(3);
   }
