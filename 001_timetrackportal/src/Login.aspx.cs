@@ -27,8 +27,9 @@ namespace time.track.portal {
         Message.Text = (string)GetGlobalResourceObject("Portal", "WrongCredentials");
         return;
       }
-      logic.LoadParameters(Server.MapPath("~/pictures"));
-      Session["TimeTrackLogic"] = new TimeTrackLogic(logic, Server.MapPath("~/pictures"));
+      string picturesPath = Server.MapPath("~/pictures");
+      logic.LoadParameters(picturesPath);
+      Session["TimeTrackLogic"] = new TimeTrackLogic(logic, picturesPath);
       Session["idUser"] = idUser;
       Session["UserFunctions"] = logic.DbMethods.GetUserFunctions(idUser);
       Session["Language"] = Language.SelectedValue;

@@ -44,7 +44,7 @@ namespace DataLayer {
     /// </summary>
     public int ExecuteQueries(string queries, bool throwOnError) {
       try {
-        return Math.Max(0, SqlHelper.ExecuteNonQuery(Settings.Default.ConnectionString, CommandType.Text, queries));
+        return Math.Max(0, Execute(queries));
       } catch (Exception ex) {
         Log.Error("ExecuteQueries failed: " + queries, ex);
         if (throwOnError) {
@@ -119,8 +119,8 @@ namespace DataLayer {
       return SqlHelper.ExecuteDataset(Settings.Default.ConnectionString, CommandType.Text, sql, parameters).Tables[0];
     }
 
-    private static void Execute(string sql, params SqlParameter[] parameters) {
-      SqlHelper.ExecuteNonQuery(Settings.Default.ConnectionString, CommandType.Text, sql, parameters);
+    private static int Execute(string sql, params SqlParameter[] parameters) {
+      return SqlHelper.ExecuteNonQuery(Settings.Default.ConnectionString, CommandType.Text, sql, parameters);
     }
   }
 }
