@@ -15,6 +15,8 @@ mkdir -p "$WEBROOT/App_Data" "$RUN"
 [ -f "$WEBROOT/App_Data/timetrack.db" ] || sqlite3 "$WEBROOT/App_Data/timetrack.db" < 002_Data/sql/schema.sql
 
 cat > "$RUN/nginx.conf" <<EOF
+# the workers run as whoever starts the portal, so that they may write the temp paths below
+user $(id -un) $(id -gn);
 worker_processes 1;
 pid $RUN/nginx.pid;
 error_log $RUN/error.log;

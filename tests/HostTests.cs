@@ -46,7 +46,12 @@ namespace TimeTrack.Tests {
   /// A browser's session: cookies kept, redirects not followed.
   /// </summary>
   public sealed class Session {
-    private readonly HttpClient _client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { BaseAddress = new Uri("http://127.0.0.1:18080") };
+    private readonly CookieContainer _cookies = new CookieContainer();
+    private readonly HttpClient _client;
+
+    public Session() {
+      _client = new HttpClient(new HttpClientHandler { CookieContainer = _cookies, AllowAutoRedirect = false }) { BaseAddress = new Uri("http://127.0.0.1:18080") };
+    }
 
     public HttpResponseMessage Get(string url) {
       return _client.GetAsync(url).Result;
@@ -56,13 +61,28 @@ namespace TimeTrack.Tests {
     /// Posts the page's form back with its hidden fields and the given values.
     /// </summary>
     public HttpResponseMessage Post(string url, params string[] nameValues) {
-      string form = Get(url).Content.ReadAsStringAsync().Result;
+      return PostForm(url, Get(url).Content.ReadAsStringAsync().Result, nameValues);
+    }
+
+    /// <summary>
+    /// Posts the given form back with its hidden fields and the given values.
+    /// </summary>
+    public HttpResponseMessage PostForm(string url, string form, params string[] nameValues) {
       Dictionary<string, string> fields = Regex.Matches(form, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
         .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
       for (int i = 0; i < nameValues.Length; i += 2) {
         fields[nameValues[i]] = nameValues[i + 1];
       }
       return _client.PostAsync(url, new FormUrlEncodedContent(fields)).Result;
+    }
+
+    /// <summary>
+    /// Drops the session's cookie, as when the session has expired.
+    /// </summary>
+    public void Expire() {
+      foreach (Cookie cookie in _cookies.GetCookies(_client.BaseAddress)) {
+        cookie.Expired = true;
+      }
     }
 
     public static string Text(HttpResponseMessage response) {
@@ -83,6 +103,24 @@ namespace TimeTrack.Tests {
       Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
       Assert.Equal("/Login.aspx?message=SessionExpired&ReturnUrl=%2fPackageHoursConfigurations.aspx", response.Headers.Location.OriginalString);
       Assert.Contains("A sessão expirou", Session.Text(session.Get(response.Headers.Location.OriginalString)));
+    }
+
+    [Fact]
+    public void AClickAfterTheSessionExpiredSendsToLoginAndRunsNothingOfThePage() {
+      Session session = new Session();
+      session.Post(LoginWithReturn, "UserName", "admin", "Password", "admin", "LoginButton", "Entrar");
+      string form = session.Get(Page).Content.ReadAsStringAsync().Result;
+      session.Expire();
+      HttpResponseMessage click = session.PostForm(Page, form, "ctl00$MainContent$ASPxButtonReasonsCreate", "x");
+      Assert.Equal(HttpStatusCode.Redirect, click.StatusCode);
+      Assert.Equal("/Login.aspx?message=SessionExpired&ReturnUrl=%2fPackageHoursConfigurations.aspx", click.Headers.Location.OriginalString);
+      Assert.DoesNotContain("ASPxButtonReasonsCreate", Session.Text(click));
+    }
+
+    [Fact]
+    public void PostbacksLargerThanNginxsMemoryBufferReachThePortal() {
+      HttpResponseMessage response = new Session().Post("/Login.aspx", "UserName", new string('a', 32 * 1024), "Password", "x", "LoginButton", "x");
+      Assert.Equal(HttpStatusCode.OK, response.StatusCode);
     }
 
     [Fact]

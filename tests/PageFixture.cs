@@ -50,6 +50,7 @@ namespace TimeTrack.Tests {
             control.Controls.Add(new ASPxListBox { ID = ListBoxIds[field.Name] });
           }
           Page.Controls.Add(control);
+          Invoke(control, "TrackViewState");
           field.SetValue(Page, control);
         }
       }
@@ -65,6 +66,25 @@ namespace TimeTrack.Tests {
 
     public ASPxListBox ListBox(string dropDownId) {
       return (ASPxListBox)Control<ASPxDropDownEdit>(dropDownId).FindControl(ListBoxIds[dropDownId]);
+    }
+
+    /// <summary>
+    /// Makes the control anew from the view state it saved, as the next request of a postback
+    /// does.
+    /// </summary>
+    public void Postback(string id) {
+      Control saved = Control<Control>(id);
+      Control control = (Control)Activator.CreateInstance(saved.GetType());
+      control.ID = id;
+      Page.Controls.Remove(saved);
+      Page.Controls.Add(control);
+      Invoke(control, "TrackViewState");
+      Invoke(control, "LoadViewState", Invoke(saved, "SaveViewState"));
+      typeof(PackageHoursConfigurations).GetField(id, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Page, control);
+    }
+
+    private static object Invoke(Control control, string method, params object[] arguments) {
+      return control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, arguments);
     }
 
     public void Call(string method) {

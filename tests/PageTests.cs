@@ -61,6 +61,19 @@ namespace TimeTrack.Tests {
     }
 
     [Fact]
+    public void RoundBlockStaysChosenWhenPackageHoursGoOffAndOnInAPostback() {
+      PageFixture fixture = new PageFixture();
+      fixture.Open();
+      fixture.Postback("ASPxComboBoxRoundMinutes");
+      ASPxCheckBox usePackageHours = fixture.Control<ASPxCheckBox>("ASPxCheckBoxUsePackageHours");
+      usePackageHours.Checked = false;
+      fixture.Call("ASPxCheckBoxUsePackageHours_CheckedChanged");
+      usePackageHours.Checked = true;
+      fixture.Call("ASPxCheckBoxUsePackageHours_CheckedChanged");
+      Assert.Equal("15", fixture.Control<ASPxComboBox>("ASPxComboBoxRoundMinutes").Text);
+    }
+
+    [Fact]
     public void ExtraHoursModesAreExclusive() {
       PageFixture fixture = new PageFixture();
       fixture.Open();

@@ -65,12 +65,10 @@ namespace time.track.portal {
 
     /// <summary>
     /// Sends the user to the login page, which shows the message of the resource key and returns to
-    /// returnUrl after login.
+    /// returnUrl after login. The response ends here, so nothing of the page runs after it.
     /// </summary>
     public static void RedirectToLoginN(string messageKey, string returnUrl) {
-      HttpContext context = HttpContext.Current;
-      context.Response.Redirect(LoginUrl + "?message=" + HttpUtility.UrlEncode(messageKey) + "&ReturnUrl=" + HttpUtility.UrlEncode(returnUrl), false);
-      context.ApplicationInstance.CompleteRequest();
+      HttpContext.Current.Response.Redirect(LoginUrl + "?message=" + HttpUtility.UrlEncode(messageKey) + "&ReturnUrl=" + HttpUtility.UrlEncode(returnUrl));
     }
   }
 }

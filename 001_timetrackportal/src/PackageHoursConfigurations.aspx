@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/Site.Master" Inherits="time.track.portal.PackageHoursConfigurations" %>
+<%@ Page Language="C#" AutoEventWireup="false" MasterPageFile="~/Site.Master" Inherits="time.track.portal.PackageHoursConfigurations" %>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
   <asp:Panel ID="MainPanel" runat="server">
     <h2><asp:Label ID="Label28" runat="server" /></h2>

@@ -2,6 +2,7 @@
 // checkbox, button, label, spin edit, combo box, list box and drop-down edit that the hours-bank
 // page uses, built on the standard Web Forms controls and rendering plain HTML.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
@@ -85,6 +86,19 @@ namespace DevExpress.Web {
       set { base.Text = value; }
     }
 
+    public override bool SupportsDisabledAttribute => true;
+
+    /// <summary>
+    /// The chosen item stays chosen when the items are bound again.
+    /// </summary>
+    protected override void PerformDataBinding(IEnumerable dataSource) {
+      string chosen = SelectedIndex < 0 ? null : SelectedValue;
+      base.PerformDataBinding(dataSource);
+      if (chosen != null) {
+        SelectedIndex = Items.IndexOf(Items.FindByValue(chosen));
+      }
+    }
+
     protected override void RenderContents(HtmlTextWriter writer) {
       if (SelectedIndex < 0) {
         writer.Write("<option selected=\"selected\" value=\"\"></option>");
@@ -116,6 +130,8 @@ namespace DevExpress.Web {
     public string ValueField { get { return DataValueField; } set { DataValueField = value; } }
 
     public string TextField { get { return DataTextField; } set { DataTextField = value; } }
+
+    public override bool SupportsDisabledAttribute => true;
 
     public List<ListEditItem> SelectedItems {
       get { return Items.Cast<ListItem>().Where(item => item.Selected).Select(item => new ListEditItem(item.Text, item.Value)).ToList(); }
@@ -151,6 +167,9 @@ namespace DevExpress.Web {
     protected override void RenderContents(HtmlTextWriter writer) {
       writer.AddAttribute(HtmlTextWriterAttribute.Type, "text");
       writer.AddAttribute(HtmlTextWriterAttribute.ReadOnly, "readonly");
+      if (!IsEnabled) {
+        writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
+      }
       writer.AddAttribute(HtmlTextWriterAttribute.Value, Text);
       writer.RenderBeginTag(HtmlTextWriterTag.Input);
       writer.RenderEndTag();
