@@ -131,6 +131,19 @@ namespace TimeTrack.Tests {
     }
 
     [Fact]
+    public void SaveKeepsAStoredRoundBlockTheComboLacks() {
+      PageFixture fixture = new PageFixture();
+      TestDb.Execute("UPDATE Parameters SET value = '45' WHERE name = 'HourPackageRoundValuesBlock'");
+      fixture.Logic.LoadParameters("/tmp/pictures");
+      fixture.Open();
+      fixture.Control<ASPxSpinEdit>("ASPxSpinEditHourPackageMaxDayMinutes").Text = "90";
+      fixture.Call("ButtonSave_Click");
+      Assert.Contains("Dados gravados com sucesso", fixture.Scripts());
+      Assert.Equal("90", TestDb.Scalar("SELECT value FROM Parameters WHERE name = 'HourPackageMaxDayMinutes'"));
+      Assert.Equal(45, fixture.Logic.Parameters.HourPackageRoundValuesBlock);
+    }
+
+    [Fact]
     public void ReasonsAreAddedUpdatedAndDeleted() {
       PageFixture fixture = new PageFixture();
       fixture.Open();

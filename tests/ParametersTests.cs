@@ -63,15 +63,18 @@ namespace TimeTrack.Tests {
       Assert.Empty(current.GetModifiedProperties(current, changed));
       changed.HourPackageMaxDayMinutes = 90;
       changed.HourPackageDayToUse = "1;'7;";
+      changed.Language = Parameters.AppLanguage.en_GB;
 
       Assert.True(current.SaveParameters(current, changed) >= 0);
 
       Assert.Equal("90", TestDb.Scalar("SELECT value FROM Parameters WHERE name = 'HourPackageMaxDayMinutes'"));
       Assert.Equal("1;'7;", TestDb.Scalar("SELECT value FROM Parameters WHERE name = 'HourPackageDayToUse'"));
-      Assert.Equal(2L, TestDb.Scalar("SELECT COUNT(*) FROM Parameters WHERE updatedAt IS NOT NULL"));
+      Assert.Equal("en-GB", TestDb.Scalar("SELECT value FROM Parameters WHERE name = 'Language'"));
+      Assert.Equal(3L, TestDb.Scalar("SELECT COUNT(*) FROM Parameters WHERE updatedAt IS NOT NULL"));
       logic.LoadParameters("/tmp/pictures");
       Assert.Equal(90, logic.Parameters.HourPackageMaxDayMinutes);
       Assert.Equal("1;'7;", logic.Parameters.HourPackageDayToUse);
+      Assert.Equal(Parameters.AppLanguage.en_GB, logic.Parameters.LoadParameters(new Parameters(logic), logic.DbMethods.GetParameters()).Language);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Web.UI.WebControls;
 using DevExpress.Web;
 using LogicShared = time.track.logic.Shared;
@@ -1333,9 +1334,9 @@ namespace time.track.portal {
                 parameters.HourPackageMinDayMinutes = spinValue(ASPxSpinEditHourPackageMinDayMinutes, 0);
                 parameters.HourPackageRoundValues = ASPxCheckBoxUseRoundValues.Checked;
                 // The combo text is the block size itself (15, 30 or 60), because id and name are
-                // equal in dtRoundMinutes. Empty text makes Convert throw, and the catch below
-                // ends the save.
-                parameters.HourPackageRoundValuesBlock = Convert.ToInt32(ASPxComboBoxRoundMinutes.Text);
+                // equal in dtRoundMinutes. With nothing chosen (a stored block the combo lacks),
+                // the stored block is kept.
+                parameters.HourPackageRoundValuesBlock = ASPxComboBoxRoundMinutes.SelectedIndex < 0 ? current.HourPackageRoundValuesBlock : Convert.ToInt32(ASPxComboBoxRoundMinutes.Text);
                 parameters.HourPackageRoundLower = ASPxCheckBoxRoundLower.Checked;
                 parameters.HourPackageRoundHigher = ASPxCheckBoxRoundHigher.Checked;
                 parameters.HourPackagePermitDiscountFullDayOfAbsence = ASPxCheckBoxPermitDiscountFullDayOfAbsence.Checked;
@@ -1452,13 +1453,18 @@ namespace time.track.portal {
         }
         
         /// <summary>
-        /// Turning package hours on rebinds the combo and resets the pickers' text to all days. A
-        /// list box that already holds its eight items keeps its selection.
+        /// Turning package hours on rebinds the combo and the pickers. A list box that already holds
+        /// its eight items keeps its selection, and its picker's text is set back to that selection.
         /// </summary>
         protected void ASPxCheckBoxUsePackageHours_CheckedChanged(object sender, EventArgs e) {
             updateFields();
             if (ASPxCheckBoxUsePackageHours.Checked) {
                 buildListBox();
+                foreach (ASPxDropDownEdit picker in new ASPxDropDownEdit[] { ASPxDropDownEdit1, ASPxDropDownEditDaysToUsePackageHoursNegative, ASPxDropDownEditHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours }) {
+                    ASPxListBox listBox = picker.Controls.OfType<ASPxListBox>().FirstOrDefault();
+                    picker.Text = "";
+                    selectDays(picker, listBox, getSelectedDays(listBox));
+                }
             }
         }
         
@@ -1468,8 +1474,7 @@ namespace time.track.portal {
         
         /// <summary>
         /// Full day, half day and fixed value are mutually exclusive: checking one clears the other
-        /// two. Unchecking does nothing here, so the enabled state is refreshed only when a box is
-        /// checked.
+        /// two. Unchecking full day or half day does nothing here.
         /// </summary>
         protected void ASPxCheckBoxSundayFullDay_CheckedChanged(object sender, EventArgs e) {
             if (ASPxCheckBoxSundayFullDay.Checked) {
@@ -1491,14 +1496,15 @@ namespace time.track.portal {
         }
         
         /// <summary>
-        /// Same exclusive rule. Refreshing enables the fixed-minutes spin edit.
+        /// Same exclusive rule. Refreshing enables the fixed-minutes spin edit when the box is
+        /// checked and disables it when it is unchecked.
         /// </summary>
         protected void ASPxCheckBoxSundayFixedValue_CheckedChanged(object sender, EventArgs e) {
             if (ASPxCheckBoxSundayFixedValue.Checked) {
                 ASPxCheckBoxSundayFullDay.Checked = false;
                 ASPxCheckBoxSundayHalfDay.Checked = false;
-                updateFields();
             }
+            updateFields();
         }
         
         protected void ASPxCheckBoxUseRoundValues_CheckedChanged(object sender, EventArgs e) {

@@ -85,7 +85,7 @@ namespace Data
         "UPDATE Vacations SET deletedAt = '{1}', observations = '{2}' WHERE deletedAt IS NULL AND idVacations = '{0}'";
 
         private static readonly String SQL_DEL_Employee_RFIDCards = "SET DATEFORMAT ymd " +
-            "UPDATE EmployeeRFIDCards SET deletedAt = '{2}' WHERE deletedAt IS NULL AND idEmployees = '{0}' AND idRFIDCards = '{1}'";
+            "UPDATE EmployeesRfidCards SET deletedAt = '{2}' WHERE deletedAt IS NULL AND idEmployees = '{0}' AND idRFIDCards = '{1}'";
 
         private static readonly String SQL_DEL_RFIDCard = "SET DATEFORMAT ymd " +
             "UPDATE RfidCards SET deletedAt = '{1}' WHERE deletedAt IS NULL AND idRfidCards = '{0}'";
@@ -139,7 +139,7 @@ namespace Data
             "SELECT a.idAbsences, a.startDate, a.endDate,a.hours,a.minutes,a.numberDays" +
             " FROM Absences as a, EmployeeAbsences as ea  WHERE a.deletedAt IS NULL AND ea.deletedAt IS NULL " +
             "AND  ea.idEmployee = '{0}' AND  ea.idAbsences = a.idAbsences AND DATEPART(year,a.startdate) = '{1}' AND DATEPART(month,a.startdate)" +
-            " = '{2}' AND a.reason '{3}' 1 AND approved = 1 AND approvedBySuperior = 1 ";
+            " = '{2}' AND a.reason = '{3}' AND approved = 1 AND approvedBySuperior = 1 ";
 
         private static readonly String SQL_GET_Employee_VacationsByPeriodToApprove = "SET DATEFORMAT ymd " +
             "SELECT Vacations.idVacations, startDate, endDate, observations, approved, approvedBySuperior, e.number, e.name, e.idEmployees, [numberDays] FROM Vacations, EmployeeVacations as ev, Employees as e " +

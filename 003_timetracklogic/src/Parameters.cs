@@ -922,8 +922,8 @@ namespace time.track.logic {
               dbName = NameMappings[dbName];
             }
             // Single quotes are doubled so the value stays inside the SQL string literal. A null
-            // value becomes an empty string.
-            string safeValue = (Convert.ToString(newPropValue) ?? "").Replace("'", "''");
+            // value becomes an empty string. The language is stored in the form GetEnumLanguage reads.
+            string safeValue = ((newPropValue is AppLanguage lang ? GetStringLanguage(lang) : Convert.ToString(newPropValue)) ?? "").Replace("'", "''");
             // The name is compared case- and accent-insensitively, in line with how LoadParameters
             // matches names. Only existing rows are updated and no new row is inserted.
             string sql = $"UPDATE [Parameters] SET value = '{safeValue}', updatedAt = '{Utils.DateTimeNowToString()}' WHERE name COLLATE Latin1_General_CI_AI = '{dbName}';";
