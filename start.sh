@@ -6,13 +6,13 @@ set -euo pipefail
 cd "$(dirname "$0")"
 PORT=${PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-9000}
-WEBROOT=$PWD/001_timetrackportal/src
+WEBROOT=$PWD/timetrackportal/src
 RUN=$PWD/.run/$PORT
 export MONO_IOMAP=all
 
 dotnet build TimeTrack.slnx -nologo -v q
 mkdir -p "$WEBROOT/App_Data" "$RUN"
-[ -f "$WEBROOT/App_Data/timetrack.db" ] || sqlite3 "$WEBROOT/App_Data/timetrack.db" < 002_Data/sql/schema.sql
+[ -f "$WEBROOT/App_Data/timetrack.db" ] || sqlite3 "$WEBROOT/App_Data/timetrack.db" < Data/sql/schema.sql
 
 cat > "$RUN/nginx.conf" <<EOF
 # the workers run as whoever starts the portal, so that they may write the temp paths below
