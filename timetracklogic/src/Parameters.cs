@@ -873,7 +873,7 @@ namespace time.track.logic {
             paramName = NameMappings.FirstOrDefault(x => x.Value == paramName).Key;
           }
           string value = row["value"].ToString();
-          PropertyInfo prop = typeof(time.track.logic.Parameters).GetProperty(paramName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+          PropertyInfo prop = typeof(Parameters).GetProperty(paramName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
           if (prop != null && prop.CanWrite) {
             try {
               // Verifica se o tipo de destino é AppLanguage
@@ -881,14 +881,13 @@ namespace time.track.logic {
                 prop.SetValue(parameters, GetEnumLanguage(value));
               } else {
                 // Converter o valor para o tipo da propriedade e atribuir ao objeto parameters
-                var convertedValue = Convert.ChangeType(value, prop.PropertyType);
-                prop.SetValue(parameters, convertedValue);
+                prop.SetValue(parameters, Convert.ChangeType(value, prop.PropertyType));
               }
             } catch (Exception ex) {
               Console.WriteLine($"Erro ao converter o valor do parâmetro {paramName}: {ex.Message}");
             }
           } else {
-            Console.WriteLine($"Parâmetro {paramName} não encontrado na classe {typeof(time.track.logic.Parameters).Name}.");
+            Console.WriteLine($"Parâmetro {paramName} não encontrado na classe {typeof(Parameters).Name}.");
           }
         }
       }
@@ -971,7 +970,7 @@ namespace time.track.logic {
           
           // In cloud mode the account ID is put in front of the warning so the tenant can be
           // identified in the shared log.
-          Shared.Log.Warn((_logic.DbMethods.UseCloud ? _logic.DbMethods.AccountID : "") + " Unable to regognize app language from parameters! pt-PT assumed");
+          Shared.Log.Warn((_logic.DbMethods.UseCloud ? _logic.DbMethods.AccountID : "") + " Unable to recognize app language from parameters! pt-PT assumed");
           return AppLanguage.pt_PT;
       }
     }

@@ -1018,15 +1018,13 @@ namespace time.track.portal {
             var parameters = TimeTrackLogic.Logic.Parameters;
             ASPxCheckBoxUsePackageHours.Checked = parameters.UseHourPackage;
             
-            string daysToUse = parameters.HourPackageDayToUse;
             // Cleared because selectDays appends to the existing text. Without this, the all-days
             // text set by buildListBox would stay in front of the stored days.
             ASPxDropDownEdit1.Text = "";
-            selectDays(ASPxDropDownEdit1, (ASPxListBox)ASPxDropDownEdit1.FindControl("listBox"), daysToUse);
+            selectDays(ASPxDropDownEdit1, (ASPxListBox)ASPxDropDownEdit1.FindControl("listBox"), parameters.HourPackageDayToUse);
             
             ASPxDropDownEditDaysToUsePackageHoursNegative.Text = "";
-            string daysToUseNegative = parameters.HourPackageDayToUseNegative;
-            selectDays(ASPxDropDownEditDaysToUsePackageHoursNegative, (ASPxListBox)ASPxDropDownEditDaysToUsePackageHoursNegative.FindControl("listBoxDaysToUsePackageHoursNegative"), daysToUseNegative);
+            selectDays(ASPxDropDownEditDaysToUsePackageHoursNegative, (ASPxListBox)ASPxDropDownEditDaysToUsePackageHoursNegative.FindControl("listBoxDaysToUsePackageHoursNegative"), parameters.HourPackageDayToUseNegative);
             
             ASPxCheckBoxAutomaticallyUsePackageHoursAbsences.Checked = parameters.HourPackageUseAutomaticallyAbsences;
             ASPxCheckBoxAutomaticallyUsePackageHoursDelays.Checked = parameters.HourPackageUseAutomaticallyDelays;
@@ -1070,8 +1068,7 @@ namespace time.track.portal {
             
             // Cleared for the same reason as the other day pickers: selectDays appends.
             ASPxDropDownEditHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours.Text = "";
-            string daysToAccumulate = parameters.HourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours;
-            selectDays(ASPxDropDownEditHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours, (ASPxListBox)ASPxDropDownEditHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours.FindControl("listBoxHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours"), daysToAccumulate);
+            selectDays(ASPxDropDownEditHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours, (ASPxListBox)ASPxDropDownEditHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours.FindControl("listBoxHourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours"), parameters.HourPackageDaysToUseNumberOfMinutesToAccumulateForEachExtraHours);
             
             ASPxCheckBoxHourPackageOnlyUnroundedTimeOfExtraHoursCounts.Checked = parameters.HourPackageOnlyUnroundedTimeOfExtraHoursCounts;
             ASPxSpinEditHourPackageMaxDayMinutesNegative.Text = parameters.HourPackageMaxDayMinutesNegative.ToString();
@@ -1310,7 +1307,7 @@ namespace time.track.portal {
                 for (int index = 0; index < AuditLanguages.Length; index++) {
                     // The heading is followed by all change lines for that language. When nothing
                     // changed, the entry still records the heading alone.
-                    descriptions[index] = string.Format(LogicShared.Rm_GetString("ParametersPackageHoursChanged", AuditLanguages[index]) + " " + changes[index], new object[0]);
+                    descriptions[index] = LogicShared.Rm_GetString("ParametersPackageHoursChanged", AuditLanguages[index]) + " " + changes[index];
                 }
                 // The audit entry is written before SaveParameters, so it is recorded even when
                 // the save later reports failure or throws.
